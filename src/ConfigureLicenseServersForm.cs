@@ -54,6 +54,91 @@ namespace LicenseWizard
 
         //---------------------------------------------------------------------------------
 
+        private void Init()
+        {
+            // A working copy: buttonClose_Click clears the caller's table and merges this one
+            // back into it.
+            m_dtServers = m_dtParentServers.Copy();
+            m_pHelperManaged.SetDataSource(dataGridViewServerList, m_dtServers);
+            UpdateButtons();
+        }
+
+        //---------------------------------------------------------------------------------
+
+        private void UpdateButtons()
+        {
+            bool hostNameGiven = !String.IsNullOrEmpty(textBoxHostName.Text.Trim());
+            buttonTestServer.Enabled = hostNameGiven;
+            buttonAddServer.Enabled = hostNameGiven && m_testPassed;
+            buttonRemoveServer.Enabled = !String.IsNullOrEmpty(m_selectedServer);
+        }
+
+        //---------------------------------------------------------------------------------
+
+        private unsafe void buttonTestServer_Click(object sender, EventArgs e)
+        {
+            // The name is pinned only for the call, as ServerItem requires.
+            fixed (char* hostName = textBoxHostName.Text.Trim())
+            {
+                ServerItem item;
+                item.m_hostName = hostName;
+                m_testPassed = m_pHelperManaged.ProductTest(&item);
+            }
+            UpdateButtons();
+        }
+
+        //---------------------------------------------------------------------------------
+
+        private void buttonAddServer_Click(object sender, EventArgs e)
+        {
+            string serverName = textBoxHostName.Text.Trim();
+            DataRow row = m_dtServers.NewRow();
+            row["Name"] = serverName;
+            m_dtServers.Rows.Add(row);
+            SelectServerOnGrid(serverName);
+            textBoxHostName.Text = "";
+            UpdateButtons();
+        }
+
+        //---------------------------------------------------------------------------------
+
+        private void buttonRemoveServer_Click(object sender, EventArgs e)
+        {
+            foreach (DataRow row in m_dtServers.Rows)
+            {
+                if (string.Compare(m_selectedServer, row["Name"].ToString()) == 0)
+                {
+                    // Remove, not Delete: a deleted row would be merged back into the caller's table.
+                    m_dtServers.Rows.Remove(row);
+                    break;
+                }
+            }
+            // The grid moves its selection while the row is still being removed, so the new
+            // selection is read again once the removal is done.
+            dataGridViewServerList_SelectionChanged(sender, e);
+        }
+
+        //---------------------------------------------------------------------------------
+
+        private void dataGridViewServerList_SelectionChanged(object sender, EventArgs e)
+        {
+            m_selectedServer = "";
+            if (dataGridViewServerList.SelectedRows.Count > 0)
+            {
+                m_selectedServer = Convert.ToString(dataGridViewServerList.SelectedRows[0].Cells["Name"].Value);
+            }
+            UpdateButtons();
+        }
+
+        //---------------------------------------------------------------------------------
+
+        private void dataGridViewServerList_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            // A click selects the row; SelectionChanged does the work.
+        }
+
+        //---------------------------------------------------------------------------------
+
         private void buttonClose_Click(object sender, EventArgs e)
         {
             // The caller's table is cleared, then refilled from the working copy, so removals made

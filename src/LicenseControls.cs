@@ -110,6 +110,15 @@ namespace LicenseWizard
             }
         }
 
+        // Runs on the button's UI thread. The Tag keeps the type as a boxed int, the form in which
+        // DisableButtonsDuringDownload reads it back.
+        internal void ButtonDisplay(Button button, BUTTON_TYPE type, DISPLAYMODE displayMode)
+        {
+            button.Tag = (int)type;
+            button.Enabled = (displayMode & DISPLAYMODE.ENABLED) == DISPLAYMODE.ENABLED;
+            button.Visible = (displayMode & DISPLAYMODE.VISIBLE) == DISPLAYMODE.VISIBLE;
+        }
+
         public void PostButtonDisplay(string buttonName, BUTTON_TYPE type, DISPLAYMODE displayMode)
         {
             PostButtonDisplay(m_buttonDictionary[buttonName], type, displayMode);

@@ -188,6 +188,14 @@ namespace LicenseWizard
             }
         }
 
+        public static unsafe System.Drawing.Size DPIScaling(System.Drawing.Size size)
+        {
+            float width;
+            float height;
+            DPIScaling(size.Width, size.Height, &width, &height);
+            return new System.Drawing.Size((int)width, (int)height);
+        }
+
         public void ClearText(System.Windows.Forms.RichTextBox richControl)
         {
             richControl.Text = "";
