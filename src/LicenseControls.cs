@@ -69,11 +69,11 @@ namespace LicenseWizard
         }
 
         //--------------------------------------------------------------------------------
+        /// <summary>
+        /// Bit flags: ON combines ENABLED and VISIBLE, and NONE both hides and disables.
+        /// </summary>
         public enum DISPLAYMODE
         {
-            /// <summary>
-            /// Bit flags: ON combines ENABLED and VISIBLE, and NONE both hides and disables.
-            /// </summary>
             NONE    = 0,
             ENABLED = (1 << 0),
             VISIBLE = (1 << 1),
@@ -82,8 +82,7 @@ namespace LicenseWizard
 
         public void PostButtonDisplay(Button button, BUTTON_TYPE type)
         {
-            DISPLAYMODE mode = DISPLAYMODE.ON;
-            PostButtonDisplay(button, type, mode);
+            PostButtonDisplay(button, type, DISPLAYMODE.ON);
         }
 
         public void PostButtonDisplay(Button button, BUTTON_TYPE type, bool bOn)
@@ -126,8 +125,7 @@ namespace LicenseWizard
 
         public void PostButtonDisplay(string buttonName, BUTTON_TYPE type)
         {
-            Button button = m_buttonDictionary[buttonName];
-            PostButtonDisplay(button, type, LicenseControls.DISPLAYMODE.ON);
+            PostButtonDisplay(m_buttonDictionary[buttonName], type, DISPLAYMODE.ON);
         }
 
         public void RegisterButton(string buttonName, Button button)
@@ -190,21 +188,20 @@ namespace LicenseWizard
                 bi.name = but.Key;
                 // Every registered button's Tag must hold a boxed int matching a BUTTON_TYPE; a
                 // null or other type throws here.
-                int intValue = (int)m_buttonDictionary[bi.name].Tag;
-                bi.type = (BUTTON_TYPE)intValue;
-                switch (intValue)
+                bi.type = (BUTTON_TYPE)(int)but.Value.Tag;
+                switch (bi.type)
                 {
                     // Leave buttons with HELP or CANCEL tag as is
-                    case (int)LicenseControls.BUTTON_TYPE.HELP:
+                    case BUTTON_TYPE.HELP:
                     // Help and Cancel stay usable during a download and are never saved for
                     // restore.
-                    case (int)LicenseControls.BUTTON_TYPE.CANCEL:
+                    case BUTTON_TYPE.CANCEL:
                         break;
                     default:
                         // A button counts as off only when it is both disabled and hidden; any
                         // other state is saved as fully ON, so a visible but disabled button comes
                         // back enabled.
-                        if (m_buttonDictionary[but.Key].Enabled == false && m_buttonDictionary[but.Key].Visible == false)
+                        if (!but.Value.Enabled && !but.Value.Visible)
                             bi.mode = DISPLAYMODE.NONE;
                         else
                             bi.mode = DISPLAYMODE.ON;
@@ -214,7 +211,7 @@ namespace LicenseWizard
                         if (bi.mode != DISPLAYMODE.NONE)
                         {
                             m_buttonInfo.Push(bi);
-                            PostButtonDisplay(m_buttonDictionary[but.Key], bi.type, DISPLAYMODE.NONE);
+                            PostButtonDisplay(but.Value, bi.type, DISPLAYMODE.NONE);
                         }
                         break;
                 }
@@ -223,16 +220,11 @@ namespace LicenseWizard
 
         public void PostRestoreButtonsAfterDownload()
         {
-            ButtonInfo bi;
-            Button button;
-
             // Enumerating a Stack leaves it unchanged, so a second call restores the same buttons
             // again until DisableButtonsDuringDownload clears it.
-            foreach (var boInfo in m_buttonInfo)
+            foreach (ButtonInfo bi in m_buttonInfo)
             {
-                bi = boInfo;
-                button = m_buttonDictionary[bi.name];
-                PostButtonDisplay(button, bi.type, bi.mode);
+                PostButtonDisplay(bi.name, bi.type, bi.mode);
             }
         }
         //--------------------------------------------------------------------------------
