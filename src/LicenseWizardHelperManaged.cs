@@ -177,8 +177,8 @@ namespace LicenseWizard
             {
                 float DPI = 96.0f;
                 // Ratio against 96 DPI, e.g. a 120 DPI screen gives 1.25 and x 100 becomes 125.
-                float deviceDPIX = (float)Module1.GetDeviceCaps(hdc, LOGPIXELSX) / DPI;
-                float deviceDPIY = (float)Module1.GetDeviceCaps(hdc, LOGPIXELSY) / DPI;
+                float deviceDPIX = Module1.GetDeviceCaps(hdc, LOGPIXELSX) / DPI;
+                float deviceDPIY = Module1.GetDeviceCaps(hdc, LOGPIXELSY) / DPI;
 
                 *xOut = *xOut * deviceDPIX;
                 *yOut = *yOut * deviceDPIY;
@@ -204,7 +204,7 @@ namespace LicenseWizard
 
         public void CenterText(System.Windows.Forms.RichTextBox richControl, bool bCentered)
         {
-            if (bCentered == true)
+            if (bCentered)
                 richControl.SelectionAlignment = System.Windows.Forms.HorizontalAlignment.Center;
             else
                 richControl.SelectionAlignment = System.Windows.Forms.HorizontalAlignment.Left;
